@@ -31,7 +31,7 @@ public class Control : MonoBehaviour {
 				if (m_missile.GetComponent<Missile>().IsAlive() == false) {
 			Destroy(m_missile.gameObject);
 				}
-			} else {
+			} else if (country != null) {
 			Vector3 c_position = country.transform.position;
 			Quaternion c_rotation = country.transform.rotation;
 

@@ -60,8 +60,8 @@ public class Missile : MonoBehaviour {
 
 		//Rotation of explosion by normal
 		Vector3 t_eulerAngles = transform.localEulerAngles;
-		// Each angle is scaled by the normal component, and z is zeroed.
-		t_eulerAngles = new Vector3 (t_eulerAngles.x*m_normal.x, t_eulerAngles.y*m_normal.y, 0);
+		// Turned about z to face along the normal.
+		t_eulerAngles = new Vector3 (0, 0, -1 * Mathf.Atan2 (m_normal.x, m_normal.y) * Mathf.Rad2Deg);
 		Quaternion t_quaternion = new Quaternion ();
 		t_quaternion.eulerAngles = t_eulerAngles;
 

@@ -70,15 +70,17 @@ public class GameTests {
 	[Fact]
 	public void MissileRemovesTheCountryItHits () {
 		Run (1, "Fire1");
-		Steer (-3.5f, 0);
-		Assert.Null (GameObject.Find ("Enemy"));
+		Steer (0, 3.5f);
+		Assert.Null (GameObject.Find ("Home"));
+		Run (1, "Fire1");
+		Assert.Null (GameObject.Find ("Missile"));
 		GameObject t_rock = new GameObject ("Rock");
-		t_rock.transform.position = new Vector3 (0, 5, 0);
-		t_rock.AddComponent<Rigidbody2D> ().velocity.y = -5;
+		t_rock.transform.position = new Vector3 (-5, 0, 0);
+		t_rock.AddComponent<Rigidbody2D> ().velocity.x = 5;
 		t_rock.AddComponent<Collider2D> ().radius = 0.2f;
 		Scene.objects.Add (t_rock);
 		Run (30);
-		Assert.NotNull (GameObject.Find ("Home"));
+		Assert.NotNull (GameObject.Find ("Enemy"));
 	}
 
 	[Fact]
