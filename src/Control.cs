@@ -20,11 +20,11 @@ public class Control : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (m_missile != null) {
-				Vector3 tm_position = m_missile.transform.position;
+				Vector3 t_position = m_missile.transform.position;
 				float tMax = 10.0f;
 				// Height above 0 is clamped to 0..10, so zoom runs from 5 at y = 0 to 10 at |y| >=
 				// 10; y = 4 gives 7.
-				m_camera.orthographicSize = Mathf.Lerp (m_minSize, m_maxSize, Mathf.Clamp (Mathf.Abs (tm_position.y), 0, tMax) / tMax);
+				m_camera.orthographicSize = Mathf.Lerp (m_minSize, m_maxSize, Mathf.Clamp (Mathf.Abs (t_position.y), 0, tMax) / tMax);
 
 				// m_missile keeps pointing at the destroyed object, and Unity's null check then
 				// reads true, so a new launch is allowed.
