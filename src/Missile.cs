@@ -59,9 +59,8 @@ public class Missile : MonoBehaviour {
 		Vector3 t_position = transform.position;
 
 		//Rotation of explosion by normal
-		Vector3 t_eulerAngles = transform.localEulerAngles;
 		// Turned about z to face along the normal.
-		t_eulerAngles = new Vector3 (0, 0, -1 * Mathf.Atan2 (m_normal.x, m_normal.y) * Mathf.Rad2Deg);
+		Vector3 t_eulerAngles = new Vector3 (0, 0, -1 * Mathf.Atan2 (m_normal.x, m_normal.y) * Mathf.Rad2Deg);
 		Quaternion t_quaternion = new Quaternion ();
 		t_quaternion.eulerAngles = t_eulerAngles;
 

@@ -88,7 +88,7 @@ public class Transform : Component {
 	public Vector3 position;
 	public Quaternion rotation;
 	public Vector3 eulerAngles => rotation.eulerAngles;
-	public Vector3 localEulerAngles { get => rotation.eulerAngles; set => rotation.eulerAngles = value; }
+	public Vector3 localEulerAngles { set => rotation.eulerAngles = value; }
 	public void Rotate (float x, float y, float z) => rotation.eulerAngles = new Vector3 (0, 0, eulerAngles.z + z);
 }
 
