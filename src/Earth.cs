@@ -17,7 +17,6 @@ public class Earth : MonoBehaviour {
 
 	//Rotation
 	public float m_rotationSpeed;
-	// Advanced Logic
 	void Update () {
 		// Degrees per frame, not per second, so spin speed follows frame rate.
 		transform.Rotate(0, 0, m_rotationSpeed);

@@ -34,7 +34,6 @@ public class Missile : MonoBehaviour {
 	}
 
 	
-	// Advanced Logic
 	void Update () {
 		// Phase change
 		Vector3 t_position = transform.position;
